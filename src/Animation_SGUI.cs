@@ -1,0 +1,19 @@
+using UnityEngine;
+
+[System.Serializable]
+public class Animation_SGUI:SGUIBase 
+{
+	public override void Play(string str)
+		{
+			animation.Play(str);
+		}
+		
+	public override void SetData(object obj)
+	{
+			
+		// obj must be a string; any other type throws InvalidCastException.
+		string strr = (string) obj;
+		
+		Play(strr);
+	}	
+}

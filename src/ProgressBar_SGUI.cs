@@ -1,0 +1,13 @@
+using UnityEngine;
+[System.Serializable]
+public class ProgressBar_SGUI : MonoBehaviour {
+	// Use this for initialization
+	public virtual void Start () {
+		
+	}
+	
+	// Update is called once per frame
+	public virtual void Update () {
+		
+	}
+}

@@ -15,14 +15,14 @@ public partial class AI_Base : Actor {
 		_OnStart();
 	}
 
-	public override void Update () {
+	public virtual void Update () {
 		_OnUpdate();
 	}
 
-	public override void _OnStart () {
+	public virtual void _OnStart () {
 	}
 
-	public override void _OnUpdate () {
+	public virtual void _OnUpdate () {
 	}
 
 }

@@ -3,7 +3,7 @@ using UnityEngine;
 [System.Serializable]
 public class Animation_SGUI:SGUIBase 
 {
-	public override void Play(string str)
+	public virtual void Play(string str)
 		{
 			animation.Play(str);
 		}

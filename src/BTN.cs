@@ -38,12 +38,12 @@ public class BTN : SGUIBase
 			meshBTN.renderer.material.mainTexture = upTexture;
 	}
 			
-	public override bool IsDown ()
+	public virtual bool IsDown ()
 	{
 		return isDown;
 	}
 	
-	public override void Update ()
+	public virtual void Update ()
 	{
 		// Tilt reaches up to 19 degrees scaled by rotateWeight, so it stays flat while the weight
 		// is zero.
@@ -61,7 +61,7 @@ public class BTN : SGUIBase
 				meshBTN.localScale = Vector3.Lerp(meshBTN.localScale, firstScale, Time.deltaTime*6);
 	}
 	int lastIdTouch=-100;
-	public override void C_TouchDown(int i)
+	public virtual void C_TouchDown(int i)
 	{
 		lastIdTouch=i;
 		
@@ -73,7 +73,7 @@ public class BTN : SGUIBase
 	/// <summary>
 	/// Only the finger that pressed sends the messages; other releases are ignored.
 	/// </summary>
-	public override void C_TouchUp(int i)
+	public virtual void C_TouchUp(int i)
 	{
 		if(lastIdTouch == i)
 		{	
@@ -98,11 +98,11 @@ public class BTN : SGUIBase
 	}
 	
 	
-	public override void OnTouchDown (int i)
+	public virtual void OnTouchDown (int i)
 	{
 	}
 	
-	public override void Visable(bool b)
+	public virtual void Visable(bool b)
 	{
 		if(b)
 		{
@@ -123,7 +123,7 @@ public class BTN : SGUIBase
 	/// <summary>
 	/// Resets like C_TouchUp but sends no messages and starts no wobble.
 	/// </summary>
-	public override void OnTouchUp (int i)
+	public virtual void OnTouchUp (int i)
 	{
 		if(lastIdTouch == i)
 		{	
@@ -137,7 +137,7 @@ public class BTN : SGUIBase
 	
 	
 	//Выделить
-	public override IEnumerator RotateEffect()
+	public virtual IEnumerator RotateEffect()
 	{		
 		// The weight climbs to about 1 in a third of a second, holds half a second, then falls
 		// back.

@@ -36,7 +36,7 @@ public class Car_AI : AI_Base
 		startP();
 	}
 	
-	public override void startP ()
+	public virtual void startP ()
 	{
 		if(aiType == actorType.Player)
 			return;
@@ -84,12 +84,12 @@ public class Car_AI : AI_Base
 			Invoke("_vocalKamionChob", Random.Range(3, 5));
 	}
 
-	public override void _vocalKamionChob ()
+	public virtual void _vocalKamionChob ()
 	{
 		VocalManager.P.Play("BossKamion", "All");
 	}
 	
-	public override void StartEngine ()
+	public virtual void StartEngine ()
 	{
 		isStartEngine = true;
 		carMotor.UnForceStopEngine();
@@ -99,7 +99,7 @@ public class Car_AI : AI_Base
 		gotoBack = false;
 	}
 
-	public override void StartEngineForce ()
+	public virtual void StartEngineForce ()
 	{
 		isStartEngine = true;
 		// Skips the ease-in so the car is at full throttle on the very next frame.
@@ -107,22 +107,22 @@ public class Car_AI : AI_Base
 		gotoBackWeight = 0;
 	}
 	
-	public override void Optimaze (bool b)
+	public virtual void Optimaze (bool b)
 	{
 		carMotor.optimize = b;
 	}
 	
-	public override void UnFreez ()
+	public virtual void UnFreez ()
 	{
 		carMotor.UnFreez();
 	}
 	
-	public override void Freez ()
+	public virtual void Freez ()
 	{
 		carMotor.Freez();
 	}
 
-	public override void GoToBack ()
+	public virtual void GoToBack ()
 	{
 		// A frozen motor would ignore the reverse gas, so it is unfrozen first.
 		UnFreez();
@@ -130,24 +130,24 @@ public class Car_AI : AI_Base
 		gotoBackWeight = 0;
 	}
 
-	public override void GoToForward ()
+	public virtual void GoToForward ()
 	{
 		gotoBack = false;
 	}
 
-	public override void ForceStopEngine ()
+	public virtual void ForceStopEngine ()
 	{
 		carMotor.ForceStopEngine();
 		startEngineWeight = 0;
 		isStartEngine = false;
 	}
 	
-	public override void StopEngine ()
+	public virtual void StopEngine ()
 	{
 		isStartEngine = false;
 	}
 	
-	public override void Process()
+	public virtual void Process()
 	{
 		float sidePos = 0;
 		bool f = false;
@@ -253,22 +253,22 @@ public class Car_AI : AI_Base
 		}
 	}
 	
-	public override void GoToLeft ()
+	public virtual void GoToLeft ()
 	{
 		sidePosition--;
 	}
 	
-	public override void GoToRight ()
+	public virtual void GoToRight ()
 	{
 		sidePosition++;
 	}	
 	
-	public override void GoToXPos(float a)
+	public virtual void GoToXPos(float a)
 	{
 		sidePosition = a;
 	}
 
-	public override int GetXPos()
+	public virtual int GetXPos()
 	{
 		// Snaps the continuous lane to -1, 0 or 1; 0.5 exactly counts as the middle lane.
 		if(Mathf.Clamp(sidePosition, -0.5f, 0.5f) == sidePosition)
@@ -287,7 +287,7 @@ public class Car_AI : AI_Base
 
 
 
-	public override IEnumerator process_kamione_chob()
+	public virtual IEnumerator process_kamione_chob()
 	{
 		Transform myTransform = transform;
 		
@@ -371,7 +371,7 @@ public class Car_AI : AI_Base
 		}
 	}
 
-	public override IEnumerator process_neysan_hendone()
+	public virtual IEnumerator process_neysan_hendone()
 	{
 		float mySidePos = 0;
 		float enamySidePos = 0;
@@ -457,7 +457,7 @@ public class Car_AI : AI_Base
 
 
 
-	public override IEnumerator Jump()
+	public virtual IEnumerator Jump()
 	{
 		if(aiType == actorType.Player)
 		{
@@ -472,7 +472,7 @@ public class Car_AI : AI_Base
 		}
 	}
 	
-	public override IEnumerator Shoot()
+	public virtual IEnumerator Shoot()
 	{
 		if(animator)
 		{
@@ -482,7 +482,7 @@ public class Car_AI : AI_Base
 		}
 	}
 
-	public override void Drift ()
+	public virtual void Drift ()
 	{
 		if(aiType == actorType.Player)
 			return;
@@ -497,42 +497,42 @@ public class Car_AI : AI_Base
 		}
 	}
 
-	public override void Nitro_On()
+	public virtual void Nitro_On()
 	{
 		carMotor.Nitro_On();
 	}
 
-	public override void Nitro_On(float s)
+	public virtual void Nitro_On(float s)
 	{
 		carMotor.Nitro_On(s);
 	}
 
-	public override void Nitro_Off()
+	public virtual void Nitro_Off()
 	{
 		carMotor.Nitro_Off();
 	}
 	
-	public override void Slow_On()
+	public virtual void Slow_On()
 	{	
 		carMotor.Slow_On();
 	}
 	
-	public override void Slow_Off()
+	public virtual void Slow_Off()
 	{
 		carMotor.Slow_Off();
 	}
 	
-	public override void SetSpeedMul (float f)
+	public virtual void SetSpeedMul (float f)
 	{
 		carMotor.SetSpeedMul(f);
 	}
 	
-	public override bool IsStartEngine ()
+	public virtual bool IsStartEngine ()
 	{
 		return isStartEngine;
 	}
 
-	public override void ProcessForDestroy ()
+	public virtual void ProcessForDestroy ()
 	{
 		if(aiType != actorType.Player && aiType != actorType.Enamy)
 			if(Chunk_Manager.P.GetItemDistanceToPlayer(transform.position) < -30)

@@ -224,7 +224,7 @@ public partial class Chunk_Manager:MonoBehaviour {
 		StartCoroutine_Auto(LoadEnvironmentDataChunk(lastChunk, false, false));
 		
 		// This receives the distance still left to the next fork, as an absolute value.
-		created.BroadcastMessage("Set_Tablo_Speed",Mathf.Abs(mileage - startMilage - GetLengthMapWay()),SendMessageOptions.DontRequireReceiver);
+		created.BroadcastMessage("Set_Tablo_Speed",(int)Mathf.Abs(mileage - startMilage - GetLengthMapWay()),SendMessageOptions.DontRequireReceiver);
 		created.BroadcastMessage("Set_Tablo_Wellcom",CC.p(GetCurrentMapNode().GetWellcomText()),SendMessageOptions.DontRequireReceiver);
 		Chunk_Set_Road_Material(created);
 	}//----->완료

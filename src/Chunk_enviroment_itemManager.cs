@@ -11,6 +11,7 @@ public partial class Chunk_enviroment_itemManager:MonoBehaviour {
 		public string _tag;
 		public GameObject _gameObject;
 		}
+	[SerializeField] _item[] items;
  	 virtual public    void Start() {
 	
 	}

@@ -16,13 +16,13 @@ public class Coin : Pickup {
 	/// The seed offsets each coin's starting angle by 14 degrees per unit. Spin is 120 degrees per
 	/// second.
 	/// </summary>
-	public override void Update()
+	public virtual void Update()
 	{
 		transform.rotation = Quaternion.Euler (new Vector3 (0, seed * 14f + yRot, 0));
 		yRot += Time.deltaTime * 120 ;
 	}
 	
-	override public void SetSeed(float f)
+	virtual public void SetSeed(float f)
 	{
 		seed = f;
 	}

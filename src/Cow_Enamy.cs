@@ -62,12 +62,12 @@ public class Cow_Enamy :Actor
 	/// Counts as a hit when the sideways offset is under 1 unit; for example rightPosVal 0.05 gives
 	/// 0.75.
 	/// </summary>
-	override public bool  IsHitToPlayer ()
+	virtual public bool  IsHitToPlayer ()
 	{
 		return  Mathf.Abs( rightPosVal*15 )<1;
 	}
 	
-	override public IEnumerator  ss (){
+	virtual public IEnumerator  ss (){
 		// Finds the target by targetName, then waits 0.4 s before placing the cow behind it.
 		playerTransform = 	FindActorByTag(targetName).transform;
 		playerCarMotorForTest = (Car_Motor)playerTransform.transform.GetComponent(typeof(Car_Motor));
@@ -78,27 +78,27 @@ public class Cow_Enamy :Actor
 		transform.rotation = playerTransform.rotation;
 		SetTemp(0);
 	}
-	override public void  ShakhZadan ()
+	virtual public void  ShakhZadan ()
 	{
 		StartCoroutine(_ShakhZadan());	
 	}
 	
-	override public void SetTemp (float val)
+	virtual public void SetTemp (float val)
 	{
 		targetTemp = val;
 	}
 	
-	override public void  SetRightFallow (bool s){
+	virtual public void  SetRightFallow (bool s){
 		isRightFallow = s;
 		
 	}
 	
-	override public void SetForwadPos (float val){
+	virtual public void SetForwadPos (float val){
 		forwadTargetPos = val;
 		
 	}
 	
-	override public 
+	virtual public 
 	void Update () {
 		this.temp =Mathf.Lerp(temp,targetTemp,Time.deltaTime*1.5f);
 		// Eases the distance behind the player toward forwadTargetPos, so a new target is reached
@@ -114,7 +114,7 @@ public class Cow_Enamy :Actor
 		meshRenderer.material.color = Color.Lerp(coldColor,hotColor,temp);
 	}
 	
-	override public
+	virtual public
 	void  FixedUpdate (){
 		
 		Vector3 p = transform.position;
@@ -159,7 +159,7 @@ public class Cow_Enamy :Actor
 		
 	}
 	
-	override public 
+	virtual public 
 	IEnumerator _ShakhZadan (){
 		anim.SetBool("Jump",true);
 		// Holds "Jump" for about two frames so the Animator sees the trigger.

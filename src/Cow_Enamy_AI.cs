@@ -45,7 +45,7 @@ public class Cow_Enamy_AI :AI_Base {
 		}
 	}
 
-	override public 
+	virtual public 
 	void vocal (){
 		VocalManager.P.Play("DonbalKardaneQav","All");
 
@@ -111,7 +111,7 @@ public class Cow_Enamy_AI :AI_Base {
 	}
 
 
-	override public 
+	virtual public 
 	void HitToPlayer (){
 		CameraCollection.P.Shake(43);
 		cowEnmay.playerTransform.SendMessage("OnHitCow",SendMessageOptions.DontRequireReceiver);

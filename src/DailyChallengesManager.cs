@@ -121,6 +121,10 @@ public class DailyChallengesManager : MonoBehaviour
 		}
 
 
+		SetAsDailyChallenge();
+		currentChallengSet.challenge1.Start();
+		currentChallengSet.challenge2.Start();
+		currentChallengSet.challenge3.Start();
 		currentChallengSet.challenge1.Load();	
 		currentChallengSet.challenge2.Load();	
 		currentChallengSet.challenge3.Load();	

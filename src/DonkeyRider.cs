@@ -48,7 +48,7 @@ public class DonkeyRider : Actor
 		StartCoroutine_Auto(Process2());
 	}
 
-	public override void Update()
+	public virtual void Update()
 	{
 
 		// Skips all movement while paused, which also avoids dividing by a near-zero deltaTime
@@ -105,7 +105,7 @@ public class DonkeyRider : Actor
 	/// re-picking every 2 to 4 seconds. Two chained lerps smooth each axis so changes ease in and
 	/// out.
 	/// </summary>
-	public override void AIProcess()
+	public virtual void AIProcess()
 	{
 
 		if((xTimerChanege) < 0)
@@ -184,7 +184,7 @@ public class DonkeyRider : Actor
 		Destroy(gameObject);
 	}
 
-	public override void Shoot()
+	public virtual void Shoot()
 	{
 		GameObject c = (GameObject)GameObject.Instantiate(items[UnityEngine.Random.Range(0, items.Length)], shootSpine.position, shootSpine.rotation);
 		Destroy(c, 5);

@@ -59,8 +59,6 @@ public class MapManager : MonoBehaviour
                     break ;
                 }
                 
-                CustomPlayerPrefs.SetString("CityOpenEffect_"+_t[i] , "OK");
-                
                 if(CustomPlayerPrefs.GetString("CityOpenEffect_"+_t[i] , "no") == "no"){
                     
                     // The route starts from the saved current city, which defaults to "Tehran". A

@@ -76,10 +76,11 @@ public class MissionClass  {
 				}
 			}else if(collectKey == treeType)
             {
-                // A coin adds ScoreManager.P.doubleCoin, not 1. Any other key that matches
-                // treeType adds nothing here and only rechecks success.
+                // A coin adds ScoreManager.P.doubleCoin; any other key that matches treeType adds 1.
                 if(treeType==KeyWords.Coin)
                     myValue +=ScoreManager.P.doubleCoin;
+                else
+                    myValue ++;
                 CheakMissionSucess();
             }
 		}
@@ -159,8 +160,6 @@ public class MissionClass  {
 		// Holds true so the check below can tell that the condition was blocking before this
 		// update.
 		var tempCondition =  true;
-		if(conditionSate)
-			return;
 		if(workType == MissionWorkType.Collect_ && treeType == KeyWords.Score)
 				CheakMissionSucess();
 		

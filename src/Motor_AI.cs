@@ -27,7 +27,7 @@ public class Motor_AI : AI_Base
 		StartCoroutine(startP());
 	}
 	
-	public override IEnumerator startP()
+	public virtual IEnumerator startP()
 	{
 		if(aiType == actorType.Player)
 		{
@@ -62,12 +62,12 @@ public class Motor_AI : AI_Base
 			Invoke("ProcessForDestroy", 1);
 	}
 	
-	public override void StartEngine ()
+	public virtual void StartEngine ()
 	{
 		isStartEngine = true;	
 	}
 	
-	public override void Process()
+	public virtual void Process()
 	{
 		float sidePos;
 		
@@ -89,7 +89,7 @@ public class Motor_AI : AI_Base
 
 	}
 	
-	public override IEnumerator Jump()
+	public virtual IEnumerator Jump()
 	{
 		if(animator)
 		{
@@ -99,12 +99,12 @@ public class Motor_AI : AI_Base
 		}
 	}
 	
-	public override void Turbo ()
+	public virtual void Turbo ()
 	{
 		motor.Turbo();
 	}
 	
-	public override IEnumerator Shoot()
+	public virtual IEnumerator Shoot()
 	{
 		if(animator)
 		{
@@ -114,7 +114,7 @@ public class Motor_AI : AI_Base
 		}
 	}
 	
-	public override void Drift ()
+	public virtual void Drift ()
 	{
 		if(aiType == actorType.Player)
 			return;
@@ -129,24 +129,24 @@ public class Motor_AI : AI_Base
 		}
 	}
 	
-	public override void GoToLeft()
+	public virtual void GoToLeft()
 	{
 		sidePosition--;
 	}
 	
-	public override void GoToRight ()
+	public virtual void GoToRight ()
 	{
 		sidePosition++;
 	}
 	
-	public override void  SetSpeedMul (float f)
+	public virtual void  SetSpeedMul (float f)
 	{
 		motor.SetSpeedMul(f);
 		// Straightens the wheel when the speed changes so an old steer value does not carry over.
 		motor.SetWheelSteer(0);
 	}
 	
-	public override void ProcessForDestroy ()
+	public virtual void ProcessForDestroy ()
 	{
 		if(aiType != actorType.Player && aiType != actorType.Enamy)
 		{

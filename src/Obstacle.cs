@@ -15,7 +15,7 @@ public class Obstacle : Actor {
 	/// <summary>
 	/// Holds the shoot parameter at 1 for 0.4 s so the animator can pick up the transition.
 	/// </summary>
-	public override IEnumerator  Shoot()
+	public virtual IEnumerator  Shoot()
 	{
 		if(  animator )
 		{

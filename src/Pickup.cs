@@ -10,7 +10,7 @@ public class Pickup : Actor {
 	{
 	}
 
-	public override void OnTriggerEnter(Collider other)
+	public virtual void OnTriggerEnter(Collider other)
 	{
 		// No pickup is possible while the player has bad luck.
 		if(other.transform.root.CompareTag("Player") && !CarPlayer.P.IsbadLuck())

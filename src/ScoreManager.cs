@@ -103,7 +103,10 @@ public class ScoreManager :MonoBehaviour{
 		
 		// 50 points per second times the multiplier. Nitro, flying, start 5 and 2X give
 		// 2*2*5*2=40, so 2000 per second.
-		if(GameManager.P.IsStartedGame() && TutorialManager.P.isEnded) score+=Time.deltaTime*50*GetMultiplier();
+		if(GameManager.P.IsStartedGame() && TutorialManager.P.isEnded){
+			score+=Time.deltaTime*50*GetMultiplier();
+			MissionManager.P.UpdateScore(GetScore());
+		}
 		
 		
 		CONNECTION_UI_TO_GAME_JS._SetScore(GetScore());

@@ -60,6 +60,8 @@ public partial class TutorialManager : MonoBehaviour
 	}
 
 	public 	Map_Node 	tutorialNode;
+	[SerializeField] TutorialClass[] tutorials;
+	[SerializeField] TutorialClass tutorialD;
 	public 	int 		partId;
 	/// <summary>
 	/// Index into tutorials; shared across instances and reset to 0 in both Awake and Start.

@@ -35,6 +35,7 @@ namespace UnityEngine
 		static List<Invoker> invokes = new List<Invoker>();
 		static List<KeyValuePair<Object, float>> destroys = new List<KeyValuePair<Object, float>>();
 		static string pendingLevel;
+		static readonly List<Component> built = new List<Component>();
 		static bool loading;
 		internal static bool inFixed;
 
@@ -66,7 +67,9 @@ namespace UnityEngine
 			Physics.Reset();
 			LoadedLevel = name;
 			loading = true;
+			built.Clear();
 			try { levels[name](); } finally { loading = false; }
+			foreach (var c in built) Serialization.FillNulls(c);
 			foreach (var go in objects) go.live = true;
 			foreach (var go in objects.ToArray()) if (go.activeInHierarchy && !go.destroyed) Awaken(go, false);
 		}
@@ -90,7 +93,7 @@ namespace UnityEngine
 		{
 			var c = (Component)Activator.CreateInstance(type, true);
 			c.go = go;
-			if (fill) Serialization.FillNulls(c);
+			if (fill) { Serialization.FillNulls(c); if (loading) built.Add(c); }
 			go.components.Add(c);
 			if (go.live && !go.isTemplate && go.activeInHierarchy) AwakeComponent(c);
 			return c;

@@ -24,6 +24,8 @@ public static partial class GameScene
 	internal static DailyChallengesManager daily;
 	internal static TutorialManager tutorial;
 	internal static readonly List<ChunkItem> chunkItems = new List<ChunkItem>();
+	/// <summary>The developer's debug helpers dropped into the scene (the start's --debug option).</summary>
+	public static bool debugTools;
 
 	public static void Build()
 	{

@@ -1,5 +1,5 @@
 // The start: plays Unity's part for the scene named on the command line ("Game" when none is named),
-// reading commands from standard input, one a line. Options: --seed N, --prefs FILE.
+// reading commands from standard input, one a line. Options: --seed N, --prefs FILE, --debug (the debug helpers in the scene).
 using System;
 using System.Globalization;
 using System.Threading;
@@ -15,6 +15,7 @@ public static class Program
 		{
 			if (args[i] == "--seed") seed = int.Parse(args[++i]);
 			else if (args[i] == "--prefs") prefs = args[++i];
+			else if (args[i] == "--debug") GameScene.debugTools = true;
 			else scene = args[i];
 		}
 		var runner = new Runner(prefs, seed) { Print = Console.WriteLine };

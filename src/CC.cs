@@ -4,8 +4,8 @@ using System.Text;
 /// <summary>
 /// Persian text prepared for TextMesh, which draws characters strictly left to right and does no
 /// shaping: p() gives each Arabic-script letter its joined presentation form (isolated, initial,
-/// medial or final) and then reverses the text, keeping runs of Latin letters and digits in their
-/// own order. "Tehran#تهران" comes back as the shaped Persian, then "#", then "Tehran".
+/// medial or final) and then reverses the text, keeping runs of Latin letters and digits (with the
+/// spaces between them) in their own order. "Tehran#تهران" comes back as the shaped Persian, then "#", then "Tehran".
 /// </summary>
 public static class CC
 {
@@ -97,14 +97,14 @@ public static class CC
 			shaped.Append((char)(letters[index[c] + 1] + form));
 		}
 
-		// Reverse, taking each run of Latin letters and digits whole.
+		// Reverse, taking each run of Latin letters and digits (and the spaces between them) whole.
 		var result = new StringBuilder(shaped.Length);
 		int end = shaped.Length;
 		while (end > 0)
 		{
 			int start = end - 1;
 			if (IsLatinOrDigit(shaped[start]))
-				while (start > 0 && IsLatinOrDigit(shaped[start - 1]))
+				while (start > 0 && (IsLatinOrDigit(shaped[start - 1]) || shaped[start - 1] == ' ' && start > 1 && IsLatinOrDigit(shaped[start - 2])))
 					start--;
 			result.Append(shaped.ToString(start, end - start));
 			end = start;

@@ -32,6 +32,15 @@ public sealed class Session : IDisposable
 		return this;
 	}
 
+	/// <summary>The current node's chunk item with that prefix, placed on the road dist ahead of the car in its lane.</summary>
+	public static GameObject Spawn(string perfix, float dist = 10)
+	{
+		var cm = Chunk_Manager.P;
+		var car = CarPlayer.P.transform.position;
+		float t = cm.PosToTime(car, false) + dist;
+		return (GameObject)Object.Instantiate(cm.GetCurrentMapNode().GetPerfabByPerfix(perfix), cm.TimeToSidePos(t, cm.GetSideOfsetPosition(car, false), false), Quaternion.identity);
+	}
+
 	public bool Saw(string text) { return R.Output.Any(l => l.Contains(text)); }
 	public int Count(string text) { return R.Output.Count(l => l.Contains(text)); }
 	public static T Find<T>() where T : Component { return (T)Object.FindObjectsOfType(typeof(T)).FirstOrDefault(); }

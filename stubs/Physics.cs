@@ -129,12 +129,13 @@ namespace UnityEngine
 			for (int i = 0; i < live.Count; i++)
 			{
 				var a = bounds[live[i]];
-				for (int j = i + 1; j < live.Count; j++)
+				if (!a.Item4) continue;
+				for (int j = 0; j < live.Count; j++)
 				{
 					var b = bounds[live[j]];
-					if (!a.Item4 && !b.Item4 || a.Item3 == b.Item3) continue;
+					if (a.Item3 == b.Item3 || b.Item4 && j < i) continue;
 					if (a.Item1.x > b.Item2.x || b.Item1.x > a.Item2.x || a.Item1.y > b.Item2.y || b.Item1.y > a.Item2.y || a.Item1.z > b.Item2.z || b.Item1.z > a.Item2.z) continue;
-					var pair = (live[i], live[j]);
+					var pair = i < j ? (live[i], live[j]) : (live[j], live[i]);
 					now.Add(pair);
 					if (!touching.Contains(pair)) entered.Add(pair);
 				}

@@ -62,7 +62,7 @@ public class Map_StarInfo : MonoBehaviour
     public virtual  IEnumerator  _ShowStar ( Transform t ){
         
         float   i = 0 ;
-        t.SendMessage("SetObjectSelector" , 0);
+        t.SendMessage("SetObjectSelector" , (object)0);
         Vector3  startScale = t.localScale ;
         
         while(i < 1.5f){

@@ -7,12 +7,9 @@ public class MapTests
 {
 	const string Ui = "CONNECTION_UI_TO_GAME_JS";
 
-	/// <summary>Taps where the object is on screen, as the player would.</summary>
-	static void Tap(Session s, string name)
-	{
-		var p = CameraCollection.P.cam.WorldToScreenPoint(GameObject.Find(name).transform.position);
-		s.R.Tap(p.x, p.y);
-	}
+	/// <summary>Where the object is on screen; Tap touches it there, as the player would.</summary>
+	static Vector3 At(Component c) { return CameraCollection.P.cam.WorldToScreenPoint(c.transform.position); }
+	static void Tap(Session s, string name) { var p = At(GameObject.Find(name).transform); s.R.Tap(p.x, p.y); }
 	static MapPlace City(string name) { return MapManager.P.FindPalce(name); }
 	static bool Lit(Transform star) { return star.Find("On").gameObject.activeSelf; }
 	static int Dots(Map_Way way) { return way.dots.Count(d => d.renderer.enabled); }
@@ -156,12 +153,12 @@ public class MapTests
 		using var s = new Session("Map");
 		s.R.Run(1.5f);
 		var item = GameObject.Find("Item1").GetComponent<BTN>();
-		var p = CameraCollection.P.cam.WorldToScreenPoint(item.transform.position);
+		var p = At(item);
 		s.R.Drag(p.x, p.y, 700, 50);
 		Assert.False(item.IsDown());
 		Assert.False(s.Saw("BTN_INDEX_List"));
 		var over = Session.Find<BTN_Over>();
-		p = CameraCollection.P.cam.WorldToScreenPoint(over.transform.position);
+		p = At(over);
 		s.R.Drag(p.x, p.y, p.x + 10, p.y);
 		Assert.Equal(1, s.Count("ui: MSG Over"));
 		s.R.Run(0.1f);

@@ -110,7 +110,8 @@ public class Map : MonoBehaviour
             CustomPlayerPrefs.Save();
             MissionManager.P.Unlock(KeyWords.City);
         }
-        
+        // A newly opened city becomes current on the map, after it shows the way there from the city left.
+        else
         CustomPlayerPrefs.SetString("CurrentCity" , city.name );
     }
     

@@ -76,9 +76,13 @@ public class RoadTests
 			Assert.Equal(stars, PlayerPrefs.GetInt("Stars", 0));
 			Assert.True(PlayerPrefs.GetInt("HiScore_Tehran", 0) > 0);
 			Assert.Equal("Qom,", PlayerPrefs.GetString("OpenCities", ""));
-			Assert.Equal("Qom", PlayerPrefs.GetString("CurrentCity", ""));
+			Assert.Equal("", PlayerPrefs.GetString("CurrentCity", ""));
 			Assert.Contains(Session.FindAll<Tablo_wellcome>(), w => w.line2.text == "Qom");
 			Assert.Contains(Session.FindAll<Tablo_Distance>(), d => d.cityText.text == "\uFEE2\uFED7" && d.num.text == "1000");
+			s.R.Start("Map");
+			s.R.Run(8);
+			Assert.Equal("Qom", PlayerPrefs.GetString("CurrentCity", ""));
+			Assert.True(Session.FindAll<MapPlace>().Single(p => p.cityName == "Qom").starInfo.particle.activeSelf);
 		}
 		using (var s = new Session().Play())
 		{

@@ -166,6 +166,7 @@ public class GameManager : MonoBehaviour
 		MenuManager.P.isOpenDoor = false;
 
 		Chunk_Manager.P.DayNightProcess();
+		MusicManager.P.SetMusic(1);
 
 		mainModel.SetActive(false);
 		yield return new WaitForSeconds(0.1f);

@@ -89,5 +89,6 @@ public class RunTests
 		Assert.True(GameManager.P.isStartedGame && Chunk_Manager.P.GetMileage() > 3);
 		Assert.False(GameManager.P.mainModel.activeSelf);
 		Assert.False(PlayerPrefs.HasKey("ReplayGame"));
+		Assert.Equal(1, MusicManager.P.currentMusic);
 	}
 }

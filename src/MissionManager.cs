@@ -262,8 +262,6 @@ public class MissionManager : MonoBehaviour
             {
                 m.Load();
             }
-        if (DailyChallengesManager.P != null)
-            DailyChallengesManager.P.Load();
     }
 }
 

@@ -66,7 +66,10 @@ public class MissionTests
 	{
 		using (var s = new Session(saved: new[] { ("isCompeleteDailyChallenges", "1"), ("CurrentDayNum", "2"), ("DailyChallenges_FirstDay", Day(-3.1)), ("DailyChallenges_LastDay", Day(-0.1)) }))
 		{
-			s.Play(20);
+			s.Play();
+			Session.Spawn("mag", 10);
+			for (int i = 0; i < 20; i++) Session.Spawn("c", 14 + 3 * i);
+			s.R.Run(17);
 			Assert.True(s.Saw("log: OnNewDay") && !s.Saw("OnDailyAbsent"));
 			Assert.Equal(3, PlayerPrefs.GetInt("CurrentDayNum"));
 			Assert.All(Daily(), m => Assert.True(m.missionIsSuccess && m.isDailyChallenge));

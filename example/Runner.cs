@@ -188,6 +188,7 @@ public class Runner
 	public string Status()
 	{
 		var s = "[t=" + Time.time.ToString("0.00", CultureInfo.InvariantCulture) + "s " + Host.LoadedLevel + "]";
+		if (pendingScene != null) return s + " (" + pendingScene + " starts with the next command that is not a pref)";
 		if (Host.LoadedLevel == "Map")
 			return s + " city=" + PlayerPrefs.GetString("CurrentCity", "Tehran") + " control=" + (MapManager.P != null && MapManager.P.canCntrl ? "yes" : "no");
 		var car = CarPlayer.P;

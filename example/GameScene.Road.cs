@@ -45,7 +45,7 @@ public static partial class GameScene
 		}
 
 		var first = Chunk("Chunk_First", 0);
-		first.transform.position = new Vector3(0, 0, -100);
+		first.transform.position = new Vector3(0, 0, -150);
 		var firstNode = first.GetComponent<Chunk_node>();
 		firstNode.isFirstChunk = true;
 		var firstWay = first.transform.Find("way").GetComponent<PatchCurve>();
@@ -95,8 +95,8 @@ public static partial class GameScene
 		var points = new Vector3[11];
 		for (int i = 0; i <= 10; i++)
 		{
-			float a = turn * i / 10 * Mathf.Deg2Rad, r = turn == 0 ? 0 : 100 / (turn * Mathf.Deg2Rad);
-			points[i] = turn == 0 ? new Vector3(0, 0, 10 * i) : new Vector3(r * (1 - Mathf.Cos(a)), 0, r * Mathf.Sin(a));
+			float a = turn * i / 10 * Mathf.Deg2Rad, r = turn == 0 ? 0 : 150 / (turn * Mathf.Deg2Rad);
+			points[i] = turn == 0 ? new Vector3(0, 0, 15 * i) : new Vector3(r * (1 - Mathf.Cos(a)), 0, r * Mathf.Sin(a));
 		}
 		Way(chunk, "way", points);
 		Kit.Obj("sp", chunk);

@@ -1,4 +1,4 @@
-// Plain stand-in for Unity's physics: box and sphere colliders as world-aligned bounds, rigidbodies that
+// Plain stand-in for Unity's physics: oriented box and sphere colliders, rigidbodies that
 // integrate their velocity, enter events after each fixed step, and raycasts. No solver, nothing drawn.
 using System;
 using System.Collections.Generic;
@@ -15,23 +15,33 @@ namespace UnityEngine
 		{
 			get { for (var t = transform; t != null; t = t.parent) { var r = t.GetComponent<Rigidbody>(); if (r != null) return r; } return null; }
 		}
-		internal virtual void Bounds(out Vector3 min, out Vector3 max) { min = max = transform.position; }
+		internal virtual Shape World() { return new Shape { c = transform.position, sphere = true }; }
+	}
+
+	/// <summary>A collider in world space: an oriented box (centre, axes, half sizes) or a sphere.</summary>
+	struct Shape
+	{
+		public Vector3 c, h;
+		public Vector3[] axes;
+		public float r;
+		public bool sphere;
+		public Transform root;
+		public bool body;
 	}
 
 	public class BoxCollider : Collider
 	{
 		public Vector3 center;
 		public Vector3 size = Vector3.one;
-		internal override void Bounds(out Vector3 min, out Vector3 max)
+		internal override Shape World()
 		{
-			min = new Vector3(float.MaxValue, float.MaxValue, float.MaxValue); max = -min;
-			for (int i = 0; i < 8; i++)
+			var q = transform.rotation;
+			var s = transform.lossyScale;
+			return new Shape
 			{
-				var c = center + Vector3.Scale(size * 0.5f, new Vector3((i & 1) == 0 ? -1 : 1, (i & 2) == 0 ? -1 : 1, (i & 4) == 0 ? -1 : 1));
-				var p = transform.TransformPoint(c);
-				min = new Vector3(Mathf.Min(min.x, p.x), Mathf.Min(min.y, p.y), Mathf.Min(min.z, p.z));
-				max = new Vector3(Mathf.Max(max.x, p.x), Mathf.Max(max.y, p.y), Mathf.Max(max.z, p.z));
-			}
+				c = transform.TransformPoint(center), axes = new[] { q * Vector3.right, q * Vector3.up, q * Vector3.forward },
+				h = new Vector3(Mathf.Abs(s.x * size.x), Mathf.Abs(s.y * size.y), Mathf.Abs(s.z * size.z)) * 0.5f
+			};
 		}
 	}
 
@@ -39,12 +49,10 @@ namespace UnityEngine
 	{
 		public Vector3 center;
 		public float radius = 0.5f;
-		internal override void Bounds(out Vector3 min, out Vector3 max)
+		internal override Shape World()
 		{
 			var s = transform.lossyScale;
-			float r = radius * Mathf.Max(Mathf.Abs(s.x), Mathf.Abs(s.y), Mathf.Abs(s.z));
-			var p = transform.TransformPoint(center);
-			min = p - Vector3.one * r; max = p + Vector3.one * r;
+			return new Shape { c = transform.TransformPoint(center), r = radius * Mathf.Max(Mathf.Abs(s.x), Mathf.Abs(s.y), Mathf.Abs(s.z)), sphere = true };
 		}
 	}
 
@@ -122,19 +130,16 @@ namespace UnityEngine
 			foreach (var c in colliders.ToArray())
 				if (Usable(c) && c.GetComponent<Rigidbody>() is Rigidbody r) r.Integrate(Time.fixedDeltaTime);
 			var live = colliders.FindAll(Usable);
-			var bounds = new Dictionary<Collider, (Vector3, Vector3, Transform, bool)>();
-			foreach (var c in live) { c.Bounds(out var min, out var max); bounds[c] = (min, max, c.transform.root, c.attachedRigidbody != null); }
+			var shapes = new Shape[live.Count];
+			for (int i = 0; i < live.Count; i++) { shapes[i] = live[i].World(); shapes[i].root = live[i].transform.root; shapes[i].body = live[i].attachedRigidbody != null; }
 			var now = new HashSet<(Collider, Collider)>();
 			var entered = new List<(Collider, Collider)>();
 			for (int i = 0; i < live.Count; i++)
 			{
-				var a = bounds[live[i]];
-				if (!a.Item4) continue;
+				if (!shapes[i].body) continue;
 				for (int j = 0; j < live.Count; j++)
 				{
-					var b = bounds[live[j]];
-					if (a.Item3 == b.Item3 || b.Item4 && j < i) continue;
-					if (a.Item1.x > b.Item2.x || b.Item1.x > a.Item2.x || a.Item1.y > b.Item2.y || b.Item1.y > a.Item2.y || a.Item1.z > b.Item2.z || b.Item1.z > a.Item2.z) continue;
+					if (shapes[i].root == shapes[j].root || shapes[j].body && j < i || !Overlap(shapes[i], shapes[j])) continue;
 					var pair = i < j ? (live[i], live[j]) : (live[j], live[i]);
 					now.Add(pair);
 					if (!touching.Contains(pair)) entered.Add(pair);
@@ -172,8 +177,7 @@ namespace UnityEngine
 			foreach (var c in colliders)
 			{
 				if (!Usable(c) || (layerMask & (1 << c.gameObject.layer)) == 0) continue;
-				c.Bounds(out var min, out var max);
-				if (Slab(ray, min, max, out float d) && d <= distance && (!found || d < hit.distance))
+				if (Enter(ray, c.World(), out float d) && d <= distance && (!found || d < hit.distance))
 				{
 					found = true;
 					hit = new RaycastHit { point = ray.GetPoint(d), distance = d, collider = c };
@@ -182,19 +186,52 @@ namespace UnityEngine
 			return found;
 		}
 
-		static bool Slab(Ray ray, Vector3 min, Vector3 max, out float enter)
+		static Vector3 Closest(Shape box, Vector3 p)
 		{
-			float t0 = 0, t1 = float.PositiveInfinity;
-			for (int axis = 0; axis < 3; axis++)
+			var d = p - box.c;
+			var q = box.c;
+			for (int i = 0; i < 3; i++) { float e = i == 0 ? box.h.x : i == 1 ? box.h.y : box.h.z; q += box.axes[i] * Mathf.Clamp(Vector3.Dot(d, box.axes[i]), -e, e); }
+			return q;
+		}
+
+		static float Radius(Shape box, Vector3 axis)
+		{
+			return box.h.x * Mathf.Abs(Vector3.Dot(box.axes[0], axis)) + box.h.y * Mathf.Abs(Vector3.Dot(box.axes[1], axis)) + box.h.z * Mathf.Abs(Vector3.Dot(box.axes[2], axis));
+		}
+
+		/// <summary>Spheres by distance, a sphere and a box by the box's closest point, two boxes by separating axes.</summary>
+		static bool Overlap(Shape a, Shape b)
+		{
+			if (a.sphere && b.sphere) return Vector3.Distance(a.c, b.c) <= a.r + b.r;
+			if (a.sphere || b.sphere) { var s = a.sphere ? a : b; var box = a.sphere ? b : a; return Vector3.Distance(Closest(box, s.c), s.c) <= s.r; }
+			var axes = new List<Vector3>(a.axes);
+			axes.AddRange(b.axes);
+			foreach (var x in a.axes) foreach (var y in b.axes) { var n = Vector3.Cross(x, y); if (n.sqrMagnitude > 1e-6f) axes.Add(n.normalized); }
+			foreach (var axis in axes)
+				if (Mathf.Abs(Vector3.Dot(b.c - a.c, axis)) > Radius(a, axis) + Radius(b, axis)) return false;
+			return true;
+		}
+
+		static bool Enter(Ray ray, Shape s, out float enter)
+		{
+			enter = 0;
+			if (s.sphere)
 			{
-				float o = axis == 0 ? ray.origin.x : axis == 1 ? ray.origin.y : ray.origin.z;
-				float dir = axis == 0 ? ray.direction.x : axis == 1 ? ray.direction.y : ray.direction.z;
-				float lo = axis == 0 ? min.x : axis == 1 ? min.y : min.z, hi = axis == 0 ? max.x : axis == 1 ? max.y : max.z;
-				if (Mathf.Abs(dir) < 1e-8f) { if (o < lo || o > hi) { enter = 0; return false; } continue; }
-				float a = (lo - o) / dir, b = (hi - o) / dir;
-				if (a > b) { var s = a; a = b; b = s; }
+				var m = ray.origin - s.c;
+				float b = Vector3.Dot(m, ray.direction), c = Vector3.Dot(m, m) - s.r * s.r, disc = b * b - c;
+				if (c > 0 && b > 0 || disc < 0) return false;
+				enter = Mathf.Max(0, -b - Mathf.Sqrt(disc));
+				return true;
+			}
+			float t0 = 0, t1 = float.PositiveInfinity;
+			for (int i = 0; i < 3; i++)
+			{
+				float o = Vector3.Dot(ray.origin - s.c, s.axes[i]), dir = Vector3.Dot(ray.direction, s.axes[i]), e = i == 0 ? s.h.x : i == 1 ? s.h.y : s.h.z;
+				if (Mathf.Abs(dir) < 1e-8f) { if (o < -e || o > e) return false; continue; }
+				float a = (-e - o) / dir, b = (e - o) / dir;
+				if (a > b) { var t = a; a = b; b = t; }
 				t0 = Mathf.Max(t0, a); t1 = Mathf.Min(t1, b);
-				if (t0 > t1) { enter = 0; return false; }
+				if (t0 > t1) return false;
 			}
 			enter = t0;
 			return true;

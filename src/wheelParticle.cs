@@ -14,7 +14,7 @@ public class wheelParticle : MonoBehaviour
 	{
 		// Faces the direction of travel, from last frame's position toward the current one, easing
 		// at twice the frame time.
-		transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.LookRotation(lastPos - transform.position, Vector3.up), Time.deltaTime * 2f);
+		transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.LookRotation(transform.position - lastPos, Vector3.up), Time.deltaTime * 2f);
 		lastPos = transform.position;
 	}
 }

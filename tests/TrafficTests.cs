@@ -1,0 +1,64 @@
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+public class TrafficTests
+{
+	/// <summary>A chunk item put on the road as the chunk data would, ahead of the player at a side offset.</summary>
+	static GameObject Place(string perfix, float side, float ahead)
+	{
+		var cm = Chunk_Manager.P;
+		float t = cm.PosToTime(CarPlayer.P.transform.position, true) + ahead;
+		return (GameObject)Object.Instantiate(cm.GetCurrentMapNode().GetPerfabByPerfix(perfix), cm.TimeToSidePos(t, side, true), Quaternion.LookRotation(cm.TimeToDir(t, true)));
+	}
+
+	static float Side(GameObject go) { return Chunk_Manager.P.GetSideOfsetPosition(go.transform.position, true); }
+	static float Ahead(GameObject go) { return Chunk_Manager.P.GetItemDistanceToPlayer(go.transform.position); }
+
+	[Fact]
+	public void CarAheadKeepsItsLaneAndGoesWhenLeftBehind()
+	{
+		using var s = new Session().Play();
+		var car = Place("car", -4, 40);
+		var ai = car.GetComponent<Car_AI>();
+		float start = Chunk_Manager.P.PosToTime(car.transform.position, true);
+		s.R.Run(1);
+		Assert.Contains(ai, GameManager.P.actors);
+		Assert.InRange(Chunk_Manager.P.PosToTime(car.transform.position, true) - start, 8, 12);
+		for (int i = 0; i < 4; i++) { Assert.InRange(Side(car), -4.3f, -3.7f); s.R.Run(1); }
+		Assert.True(Ahead(car) < -30, "left behind");
+		Assert.Equal(3, CarPlayer.P.playerHealth.health);
+		s.R.Run(1.1f);
+		Assert.True(car == null, "gone when left behind");
+		Assert.DoesNotContain(ai, GameManager.P.actors);
+	}
+
+	[Fact]
+	public void TrafficJumpsOrDriftsOnWhatItHits()
+	{
+		using var s = new Session().Play();
+		var car = Place("car", 4, 60);
+		Place("obsj", 4, 64);
+		var drifter = Place("car", 0, 90);
+		Place("jmp", 0, 94);
+		var bike = Place("bike", 0, 120);
+		Place("jmp", 0, 123);
+		s.R.Run(0.5f);
+		Assert.True(car.GetComponent<Car_AI>().animator.GetBool("jump"));
+		s.R.Run(0.5f);
+		Assert.False(car.GetComponent<Car_AI>().animator.GetBool("jump"));
+		Assert.InRange(Side(car), 3.7f, 4.3f);
+		Assert.InRange(Mathf.Abs(Side(drifter)), 3.5f, 4.5f);
+		Assert.InRange(Mathf.Abs(Side(bike)), 3, 5);
+	}
+
+	[Fact]
+	public void PlayerHittingTrafficLosesARiderAndTheBikeGoes()
+	{
+		using var s = new Session().Play();
+		var bike = Place("bike", 0, 25);
+		s.R.Run(2.5f);
+		Assert.True(bike == null);
+		Assert.Equal(2, CarPlayer.P.playerHealth.health);
+	}
+}

@@ -7,10 +7,8 @@ public static partial class GameScene
 {
 	static partial void BuildTraffic()
 	{
-		// A small sphere: the stand-in's colliders are world-aligned bounds, which a turned box would swell into the next lane.
-		void Hull(GameObject go) { go.Add<SphereCollider>(c => { c.radius = 0.4f; c.center = new Vector3(0, 0.8f, 0); }); }
 		var tc = Kit.Obj("traffic_car").Tagged("Hit_D");
-		Hull(tc);
+		tc.Box(1.8f, 1.4f, 4, false, 0.7f);
 		tc.Body();
 		Kit.Obj("Model", tc).Render();
 		var tcCom = Kit.Obj("COM", tc, 0, 0.4f, 0);
@@ -19,7 +17,7 @@ public static partial class GameScene
 		Item("car", Kit.Prefab(tc));
 
 		var bike = Kit.Obj("traffic_bike").Tagged("Hit_D");
-		Hull(bike);
+		bike.Box(0.8f, 1.4f, 2, false, 0.7f);
 		bike.Body();
 		var com = Kit.Obj("COM", bike, 0, 0.4f, 0);
 		var spine0 = Kit.Obj("spine_0", bike);

@@ -24,22 +24,21 @@ public class BossTests
 		var qom = Node("Qom").bossInfo;
 		qom.bossPerfabs = Node(kindOf).bossInfo.bossPerfabs;
 		qom.distance_01 = 0;
+		foreach (var n in Session.FindAll<Map_Node>()) foreach (var g in n.chunkDataRoad) g._data = g._data.Where(d => !d.name.StartsWith("traffic")).ToArray();
 		return s.Play();
 	}
 
 	[Fact]
 	public void SecondStageBossStopsMileageUntilItLeaves()
 	{
-		using var s = new Session().Play(5);
-		s.R.Key(KeyCode.RightArrow);
-		Until(s, () => !Road.IsDestroyBoss(), 70);
-		Assert.Equal("Karaj_Road", Road.map.currentName);
+		using var s = QomBoss("Karaj_Road");
+		Until(s, () => !Road.IsDestroyBoss(), 40);
+		Assert.Equal("Qom", Road.map.currentName);
 		float mileage = Road.GetMileage();
 		var at = CarPlayer.P.transform.position;
 		Until(s, () => Session.Find<KamioneChob>() != null, 5);
-		s.R.Key(KeyCode.LeftArrow);
 		Until(s, () => Riders < 3, 15);
-		s.R.Key(KeyCode.RightArrow);
+		s.R.Key(KeyCode.LeftArrow);
 		Assert.Equal(mileage, Road.GetMileage());
 		Assert.True(Vector3.Distance(at, CarPlayer.P.transform.position) > 100);
 		Until(s, () => Road.IsDestroyBoss(), 30);

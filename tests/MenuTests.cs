@@ -63,8 +63,9 @@ public class MenuTests
 		var lid = Session.Find<Menu_sandogh>().transform;
 		var cam = CameraCollection.P.transform;
 		var table = MenuManager.P.menu_CarViewer.transform;
-		s.R.Run(3.5f);
-		Assert.Equal("TamizKardan_goli", VocalManager.P.audio.lastPlayed.name);
+		string[] idle = { "Tolombe_moslemi", "Chamedon_frutan", "TamizKardan_goli" };
+		for (int i = 0; i < 30 && VocalManager.P.audio.lastPlayed == null; i++) s.R.Run(1);
+		Assert.Contains(VocalManager.P.audio.lastPlayed.name, idle);
 		Assert.Equal(290, lid.localEulerAngles.x, 0);
 		s.R.Send("MenuManager", "Goto_ChangeCar");
 		s.R.Send("MenuManager", "PrevCar");

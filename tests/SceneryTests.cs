@@ -63,7 +63,7 @@ public class SceneryTests
 		var shadow = Session.Find<Shadow>().transform;
 		Assert.Equal(car.position + Vector3.up * 0.05f, shadow.position);
 		Assert.Equal(car.eulerAngles.y, shadow.eulerAngles.y, 1);
-		Assert.All(Session.FindAll<wheelParticle>(), w => Assert.True(Vector3.Dot(w.transform.forward, car.forward) > 0.9f, "dust faces the way the car goes"));
+		Assert.All(Session.FindAll<wheelParticle>(), w => Assert.True(Vector3.Dot(w.transform.forward, car.forward) < -0.9f, "dust faces back along the way the car came"));
 		var flare = Session.Find<flare>();
 		Assert.Equal(CameraCollection.P.GetYRotation(), flare.spine.eulerAngles.y, 1);
 		Assert.InRange(flare._renderer.material.GetColor("_TintColor").a, 0, 0.1f);

@@ -19,7 +19,7 @@ public class TrafficTests
 	public void CarAheadKeepsItsLaneAndGoesWhenLeftBehind()
 	{
 		using var s = new Session().Play();
-		var car = Place("car", -4, 40);
+		var car = Place("car", -4, 25);
 		var ai = car.GetComponent<Car_AI>();
 		float start = Chunk_Manager.P.PosToTime(car.transform.position, true);
 		s.R.Run(1);

@@ -13,6 +13,7 @@ public class Runner
 	public Action<string> Print = s => { };
 	readonly Dictionary<string, string> lastShown = new Dictionary<string, string>();
 	string lastLabel;
+	readonly Dictionary<string, string> sounds = new Dictionary<string, string>();
 
 	static readonly HashSet<string> perFrame = new HashSet<string>
 	{
@@ -27,13 +28,14 @@ public class Runner
 		Host.OnLog = s => Emit("log: " + s);
 		Host.OnLabel = s => { if (s != lastLabel) Emit("gui: " + (lastLabel = s).Trim()); };
 		Kit.UiHook = OnUi;
+		Host.OnSound = (source, clip) => { if (clip != null) sounds[source.gameObject.name == "VocalManager" ? "voice" : source.GetComponent<MusicItem>() != null ? "music" : "fx"] = clip.name; };
 		Host.RegisterLevel("Game", GameScene.Build);
 		Host.RegisterLevel("Map", MapScene.Build);
 	}
 
 	public int Seed;
 
-	public void Start(string scene) { lastShown.Clear(); pendingScene = null; Host.Start(scene, Seed); }
+	public void Start(string scene) { lastShown.Clear(); sounds.Clear(); pendingScene = null; Host.Start(scene, Seed); }
 
 	string pendingScene;
 	/// <summary>The scene starts with the first command that is not a pref, so saved settings are there when it wakes.</summary>
@@ -178,11 +180,32 @@ public class Runner
 				case "type": Type(line.Trim().Substring(4).Trim()); break;
 				case "pref": Pref(p[1], string.Join(" ", p.Skip(2))); break;
 				case "send": Send(p[1], p[2], p.Length > 3 ? string.Join(" ", p.Skip(3)) : null); break;
+				case "show": Emit(Show()); return;
 				default: Emit("(unknown command " + p[0] + ")"); return;
 			}
 		}
 		catch (Exception e) { Emit("(" + e.Message + ")"); }
 		Emit(Status());
+	}
+
+	/// <summary>What the status line leaves out: light, camera, sound, sky, bosses and traffic (or the map's view).</summary>
+	public string Show()
+	{
+		string F(float f) => f.ToString("0.00", CultureInfo.InvariantCulture);
+		string Sound(string kind) => sounds.TryGetValue(kind, out var n) ? n : "-";
+		var cc = CameraCollection.P;
+		var s = "[show] camera=" + (cc != null ? ((Kit.Get(cc, "currentCp") as CameraPoint)?.name ?? "-") + " fov=" + F(cc.cam.fov) : "-");
+		if (Host.LoadedLevel == "Map")
+			return s + " map=(" + F(MapCamera.P.transform.position.x) + ", " + F(MapCamera.P.transform.position.z) + ") mapfov=" + F(MapCamera.P.cam.fov) + " fx=" + Sound("fx");
+		var cm = Chunk_Manager.P;
+		var music = UnityEngine.Object.FindObjectsOfType(typeof(MusicItem)).Cast<MusicItem>().Where(m => m.audio.isPlaying).Select(m => m.name + "(" + F(m.audio.volume) + ")");
+		var sky = UnityEngine.Object.FindObjectsOfType(typeof(ChunkSky)).Cast<ChunkSky>().Where(k => k.eD_spine.gameObject.activeSelf).Select(k => k._tag);
+		var boss = GameManager.P.actors.FirstOrDefault(a => a is Cow_Enamy || a is DonkeyRider || a is Car_AI c && (c.aiType == actorType.Enamy || c.aiType == actorType.KamioneChob));
+		int traffic = GameManager.P.actors.Count(a => a is Motor_AI || a is Car_AI c && c.aiType == actorType.Computer);
+		return s + " day=" + F(cm.GetDayNightTime()) + " sun=" + (cm.sunLight != null ? F(cm.sunLight.intensity) : "-")
+			+ " music=" + (music.Any() ? string.Join(",", music) : "none") + " fx=" + Sound("fx") + " voice=" + Sound("voice")
+			+ " engine=" + F(GameManager.P.audioEngine.audioSource1.pitch) + " sky=" + (sky.Any() ? string.Join(",", sky) : "none")
+			+ " boss=" + (boss != null ? boss.name : "none") + " traffic=" + traffic;
 	}
 
 	public string Status()

@@ -98,10 +98,11 @@ namespace UnityEngine
 		/// <summary>The clip last started, by Play or PlayOneShot (nothing is heard).</summary>
 		[NonSerialized] public AudioClip lastPlayed;
 		public bool isPlaying { get { return playing; } }
-		public void Play() { playing = true; lastPlayed = clip; }
+		public void Play() { playing = true; Played(clip); }
 		public void Stop() { playing = false; }
-		public void PlayOneShot(AudioClip c) { lastPlayed = c; }
-		public void PlayOneShot(AudioClip c, float volumeScale) { lastPlayed = c; }
+		public void PlayOneShot(AudioClip c) { Played(c); }
+		public void PlayOneShot(AudioClip c, float volumeScale) { Played(c); }
+		void Played(AudioClip c) { lastPlayed = c; Host.OnSound?.Invoke(this, c); }
 	}
 
 	/// <summary>A message that a clip, or an animator parameter reaching a value, sends after some seconds.</summary>

@@ -12,6 +12,8 @@ namespace UnityEngine
 	{
 		public static Action<string> OnLog = s => Console.WriteLine(s);
 		public static Action<string> OnLabel;
+		/// <summary>Told of every clip an AudioSource starts (nothing is heard).</summary>
+		public static Action<AudioSource, AudioClip> OnSound;
 		public static readonly HashSet<KeyCode> KeysDown = new HashSet<KeyCode>(), KeysHeld = new HashSet<KeyCode>(), KeysUp = new HashSet<KeyCode>();
 		public static Vector3 MousePosition;
 		public static readonly List<Touch> Touches = new List<Touch>();

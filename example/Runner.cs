@@ -43,8 +43,11 @@ public class Runner
 
 	void Emit(string line) { Output.Add(line); Print(line); }
 
+	string sending;
+
 	void OnUi(string message, object value)
 	{
+		if (message == sending) { sending = null; return; }
 		string shown = value == null ? "" : value is float f ? f.ToString(message == "SetScore" ? "0" : "0.0", CultureInfo.InvariantCulture) : Convert.ToString(value, CultureInfo.InvariantCulture);
 		if (perFrame.Contains(message))
 		{
@@ -131,6 +134,12 @@ public class Runner
 	{
 		var go = Host.FindAny(objectName);
 		if (go == null) { Emit("(no object " + objectName + ")"); return; }
+		sending = message;
+		try { Deliver(go, message, value); } finally { sending = null; }
+	}
+
+	static void Deliver(GameObject go, string message, string value)
+	{
 		if (value == null) { go.SendMessage(message, SendMessageOptions.RequireReceiver); return; }
 		Type type = typeof(string);
 		foreach (var c in go.GetComponents(typeof(MonoBehaviour)))

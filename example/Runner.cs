@@ -125,6 +125,7 @@ public class Runner
 	{
 		if (Host.Keyboard == null) { Emit("(no keyboard is open)"); return; }
 		Host.Keyboard.text = text;
+		Host.Step(Frame);
 		Host.Keyboard.done = true;
 		Host.Step(Frame);
 	}

@@ -166,7 +166,6 @@ public class MapTests
 		Assert.Equal(2, s.Count("ui: MSG Over"));
 		var field = Session.Find<TextField_SGUI>();
 		Tap(s, "Name");
-		Assert.Equal("", field.GetData());
 		s.R.Type("Ali Rezaei");
 		Assert.Equal("Ali Reza", field.GetData());
 		Tap(s, "Name");

@@ -102,7 +102,7 @@ public class Map : MonoBehaviour
         endCityTmep = city ;
         
         // The IS_OPEN flag ensures each city is queued in "OpenCities" only once; the map screen
-        // animates and empties that list.
+        // animates and empties that list, and makes a newly opened city current once it has shown it.
         if(CustomPlayerPrefs.GetInt("IS_OPEN_"+city.name , 0 ) == 0){
             Debug.Log("On Open new City...................:"+city.name);
             CustomPlayerPrefs.SetString("OpenCities" , CustomPlayerPrefs.GetString("OpenCities", "") + city.name+"," );
@@ -110,7 +110,6 @@ public class Map : MonoBehaviour
             CustomPlayerPrefs.Save();
             MissionManager.P.Unlock(KeyWords.City);
         }
-        // A newly opened city becomes current on the map, after it shows the way there from the city left.
         else
         CustomPlayerPrefs.SetString("CurrentCity" , city.name );
     }

@@ -117,9 +117,10 @@ namespace UnityEngine
 
 		public static void InitState(int seed) => Random.seed = seed;
 
-		public static float value => (float)s_rng.NextDouble();
+		/// <summary>0 to 1, both included, as Unity's.</summary>
+		public static float value => s_rng.Next(0, 16777217) / 16777216f;
 
 		public static int Range(int min, int max) => max <= min ? min : s_rng.Next(min, max);
-		public static float Range(float min, float max) => min + (max - min) * (float)s_rng.NextDouble();
+		public static float Range(float min, float max) => min + (max - min) * value;
 	}
 }

@@ -50,8 +50,7 @@ public class PickupTests
 		using var s = new Session().Play();
 		var car = CarPlayer.P;
 		car.magnet_timerR = 5;
-		var cm = Chunk_Manager.P;
-		var coin = (GameObject)UnityEngine.Object.Instantiate(cm.GetCurrentMapNode().GetPerfabByPerfix("c"), cm.TimeToSidePos(cm.PosToTime(car.transform.position, false) + 15, 4, false), Quaternion.identity);
+		var coin = Session.Spawn("c", 15, 4);
 		s.R.Run(1.5f);
 		Assert.True(coin == null);
 		car.weapon_timerR = 5;

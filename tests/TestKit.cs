@@ -32,13 +32,15 @@ public sealed class Session : IDisposable
 		return this;
 	}
 
-	/// <summary>The current node's chunk item with that prefix, placed on the road dist ahead of the car in its lane.</summary>
-	public static GameObject Spawn(string perfix, float dist = 10)
+	/// <summary>The current node's chunk item with that prefix, put on the road dist ahead of the car, facing along
+	/// it, at the given side offset (the car's own when none is given), as the chunk data would place it.</summary>
+	public static GameObject Spawn(string perfix, float dist = 10, float? side = null)
 	{
 		var cm = Chunk_Manager.P;
 		var car = CarPlayer.P.transform.position;
 		float t = cm.PosToTime(car, false) + dist;
-		return (GameObject)Object.Instantiate(cm.GetCurrentMapNode().GetPerfabByPerfix(perfix), cm.TimeToSidePos(t, cm.GetSideOfsetPosition(car, false), false), Quaternion.identity);
+		var at = cm.TimeToSidePos(t, side ?? cm.GetSideOfsetPosition(car, false), false);
+		return (GameObject)Object.Instantiate(cm.GetCurrentMapNode().GetPerfabByPerfix(perfix), at, Quaternion.LookRotation(cm.TimeToDir(t, false)));
 	}
 
 	public bool Saw(string text) { return R.Output.Any(l => l.Contains(text)); }

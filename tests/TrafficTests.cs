@@ -1,17 +1,8 @@
 using UnityEngine;
 using Xunit;
-using Object = UnityEngine.Object;
 
 public class TrafficTests
 {
-	/// <summary>A chunk item put on the road as the chunk data would, ahead of the player at a side offset.</summary>
-	static GameObject Place(string perfix, float side, float ahead)
-	{
-		var cm = Chunk_Manager.P;
-		float t = cm.PosToTime(CarPlayer.P.transform.position, true) + ahead;
-		return (GameObject)Object.Instantiate(cm.GetCurrentMapNode().GetPerfabByPerfix(perfix), cm.TimeToSidePos(t, side, true), Quaternion.LookRotation(cm.TimeToDir(t, true)));
-	}
-
 	static float Side(GameObject go) { return Chunk_Manager.P.GetSideOfsetPosition(go.transform.position, true); }
 	static float Ahead(GameObject go) { return Chunk_Manager.P.GetItemDistanceToPlayer(go.transform.position); }
 
@@ -19,7 +10,7 @@ public class TrafficTests
 	public void CarAheadKeepsItsLaneAndGoesWhenLeftBehind()
 	{
 		using var s = new Session().Play();
-		var car = Place("car", -4, 25);
+		var car = Session.Spawn("car", 25, -4);
 		var ai = car.GetComponent<Car_AI>();
 		float start = Chunk_Manager.P.PosToTime(car.transform.position, true);
 		s.R.Run(1);
@@ -37,12 +28,12 @@ public class TrafficTests
 	public void TrafficJumpsOrDriftsOnWhatItHits()
 	{
 		using var s = new Session().Play();
-		var car = Place("car", 4, 60);
-		Place("obsj", 4, 64);
-		var drifter = Place("car", 0, 90);
-		Place("jmp", 0, 94);
-		var bike = Place("bike", 0, 120);
-		Place("jmp", 0, 123);
+		var car = Session.Spawn("car", 60, 4);
+		Session.Spawn("obsj", 64, 4);
+		var drifter = Session.Spawn("car", 90, 0);
+		Session.Spawn("jmp", 94, 0);
+		var bike = Session.Spawn("bike", 120, 0);
+		Session.Spawn("jmp", 123, 0);
 		s.R.Run(0.5f);
 		Assert.True(car.GetComponent<Car_AI>().animator.GetBool("jump"));
 		s.R.Run(0.5f);
@@ -56,7 +47,7 @@ public class TrafficTests
 	public void PlayerHittingTrafficLosesARiderAndTheBikeGoes()
 	{
 		using var s = new Session().Play();
-		var bike = Place("bike", 0, 25);
+		var bike = Session.Spawn("bike", 25, 0);
 		s.R.Run(2.5f);
 		Assert.True(bike == null);
 		Assert.Equal(2, CarPlayer.P.playerHealth.health);

@@ -50,7 +50,7 @@ public static partial class GameScene
 		var shoot = Kit.Obj("ShootSpine", donkeyRider, 0, -0.4f, -1);
 		donkey.Add<DonkeyRider>(d =>
 		{
-			d.targetTag = "Player"; d.items = new[] { hendone, chunkItems.Find(i => i._perfix == "cone")._Perfab[0] };
+			d.targetTag = "Player"; d.items = new[] { hendone, Perfab("cone") };
 			d.shootSpine = shoot.transform; d.donkeySpine_0 = donkeySpine.transform; d.riderAnimator = donkeyRider.Add<Animator>();
 		});
 		donkey.Add<Donkey>();

@@ -28,7 +28,7 @@ public static partial class GameScene
 		skySpine = Kit.Obj("SkySpine", skyRoot);
 		Kit.Obj("SkyDome", skySpine).Render(chunkManager.skyBoxMaterial).gameObject.Add<DayNightMaterialBlend>();
 		Kit.Obj("Moon", skySpine).Render().gameObject.Add<DayNightTransfrom>(t => { t.dayPos = new Vector3(100, -100, 400); t.nightPos = new Vector3(100, 150, 400); });
-		var lamp = Kit.Prefab(Kit.Obj("LampLight", chunkItems.Find(i => i._perfix == "pole")._Perfab[0], 0, 6, 0));
+		var lamp = Kit.Prefab(Kit.Obj("LampLight", Perfab("pole"), 0, 6, 0));
 		lamp.Render();
 		lamp.Add<DayNightRendereEnable>(d => d.showRange = new Vector2(0.5f, 1));
 	}

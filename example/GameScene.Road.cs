@@ -157,12 +157,12 @@ public static partial class GameScene
 		return chunk;
 	}
 
-	static GameObject Pickup(string name, float radius = 1, float y = 1)
+	static GameObject Pickup<T>(string name) where T : Pickup
 	{
 		var go = Kit.Obj(name);
-		go.Add<SphereCollider>(s => { s.radius = radius; s.isTrigger = true; s.center = new Vector3(0, y, 0); });
-		Kit.Obj("Model", go, 0, y, 0).Render();
-		go.Add<Pickup>(p => p.actorName = name);
+		go.Add<SphereCollider>(s => { s.radius = 1; s.isTrigger = true; s.center = new Vector3(0, 1, 0); });
+		Kit.Obj("Model", go, 0, 1, 0).Render();
+		go.Add<T>(p => p.actorName = name);
 		return Kit.Prefab(go);
 	}
 
@@ -177,18 +177,14 @@ public static partial class GameScene
 
 	static void Items()
 	{
-		var c = Kit.Obj("coin");
-		c.Add<SphereCollider>(s => { s.radius = 1; s.isTrigger = true; s.center = new Vector3(0, 1, 0); });
-		Kit.Obj("Model", c, 0, 1, 0).Render();
-		c.Add<Coin>(p => p.actorName = "coin");
-		coin = Kit.Prefab(c);
+		coin = Pickup<Coin>("coin");
 		Item("c", coin, false, true);
 		Item("fc", coin, true, true);
 		foreach (var (perfix, name) in new[] {
 			("bag", "bag_coin"), ("chest", "chest_coin"), ("wing", "wing"), ("mag", "Magnet"), ("guard", "Weapon"), ("nitro", "Nitro"),
 			("x2", "Score_2X"), ("x4", "Score_4X"), ("x8", "Score_8X"), ("dw", "WhiteDiamond"), ("dp", "PurpleDiamond"), ("db", "BlackDiamond"),
 			("petrol", "Petrol"), ("lamp", "MagicLamp"), ("save", "saveMe"), ("gem", "Gem"), ("slow", "slow"), ("oil", "gijKonande"), ("bad", "Badshansi") })
-			Item(perfix, Pickup(name), false, perfix == "bag" || perfix == "chest");
+			Item(perfix, Pickup<Pickup>(name), false, perfix == "bag" || perfix == "chest");
 		Item("obs", Obstacle("obstacle", "Obstacle", 3, 2, 1));
 		Item("obsj", Obstacle("obstacle_jump", "Obstacle_jump", 3, 1, 1));
 		Item("jmp", Obstacle("jumper", "Jumper", 3, 0.5f, 3));

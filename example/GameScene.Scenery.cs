@@ -8,7 +8,6 @@ public static partial class GameScene
 	static partial void BuildScenery()
 	{
 		GameObject Part(GameObject parent, string name, float x = 0, float y = 0, float z = 0) { var p = Kit.Obj(name, parent, x, y, z); p.Render(); return p; }
-		GameObject Perfab(string perfix) { return chunkItems.Find(i => i._perfix == perfix)._Perfab[0]; }
 
 		var skyCam = Kit.Obj("SkyCam", skyRoot);
 		skyCam.Add<Camera>();

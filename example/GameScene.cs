@@ -59,6 +59,9 @@ public static partial class GameScene
 	static partial void BuildScenery();
 	static partial void BuildDebug();
 
+	/// <summary>The prefab of the chunk item with that prefix.</summary>
+	internal static GameObject Perfab(string perfix) { return chunkItems.Find(i => i._perfix == perfix)._Perfab[0]; }
+
 	/// <summary>A chunk item every city node offers, placed by its prefix from the chunk data.</summary>
 	internal static ChunkItem Item(string perfix, GameObject perfab, bool flyeable = false, bool bossVisible = false)
 	{

@@ -144,8 +144,8 @@ public class Runner
 		if (value == null) { go.SendMessage(message, SendMessageOptions.RequireReceiver); return; }
 		Type type = typeof(string);
 		foreach (var c in go.GetComponents(typeof(MonoBehaviour)))
-			foreach (var m in c.GetType().GetMethods(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
-				if (m.Name == message && m.GetParameters().Length == 1) type = m.GetParameters()[0].ParameterType;
+			foreach (var m in Host.Methods(c.GetType(), message))
+				if (m.GetParameters().Length == 1) type = m.GetParameters()[0].ParameterType;
 		go.SendMessage(message, Parse(value, type), SendMessageOptions.RequireReceiver);
 	}
 

@@ -202,7 +202,8 @@ namespace UnityEngine
 
 		static readonly Dictionary<(Type, string), MethodInfo[]> methodCache = new Dictionary<(Type, string), MethodInfo[]>();
 
-		internal static MethodInfo[] Methods(Type type, string name)
+		/// <summary>The methods of that name a message reaches on a script type, most derived first.</summary>
+		public static MethodInfo[] Methods(Type type, string name)
 		{
 			if (methodCache.TryGetValue((type, name), out var found)) return found;
 			var list = new List<MethodInfo>();

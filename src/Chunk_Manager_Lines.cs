@@ -12,7 +12,7 @@ public partial class Chunk_Manager {
 			ChunkItem item = GetCurrentMapNode().GetItemByPerfix(slots[i].Trim());
 			// While a boss is on, a node that asks for it keeps only the boss-visible items on the road.
 			if (item != null && !IsDestroyBoss() && GetCurrentMapNode().bossInfo.dontCreateRoadData && !item.boss_visible) continue;
-			CreateLineItem(slots[i].Trim(), i, slots.Length, side, trolance, patchCurve, parent, 0);
+			CreateLineItem(item, i, slots.Length, side, trolance, patchCurve, parent, 0);
 		}
 	}
 
@@ -20,19 +20,18 @@ public partial class Chunk_Manager {
 		string[] slots = lineData.Split(',');
 		for (int i = 0; i < slots.Length; i++) {
 			// One item a frame, so a chunk's props are spread over frames.
-			if (CreateLineItem(slots[i].Trim(), i, slots.Length, side, trolance, patchCurve, parent, rotY) != null) yield return null;
+			if (CreateLineItem(GetCurrentMapNode().GetItemByPerfix(slots[i].Trim()), i, slots.Length, side, trolance, patchCurve, parent, rotY) != null) yield return null;
 		}
 	}
 
 	/// <summary>
-	/// Slot i of n stands at way distance length*(i+0.5)/n, moved within the tolerance, at the line's side
-	/// offset, facing along the way turned by rotY, and goes with the chunk.
+	/// An empty slot, or one whose prefix no chunk item has, holds nothing (item is null). Slot i of n
+	/// stands at way distance length*(i+0.5)/n, moved within the tolerance, at the line's side offset,
+	/// facing along the way turned by rotY, and goes with the chunk.
 	/// </summary>
-	GameObject CreateLineItem (string perfix, int slot, int count, float side, float trolance, PatchCurve patchCurve, Transform parent, float rotY) {
-		if (perfix == "") return null;
-		ChunkItem item = GetCurrentMapNode().GetItemByPerfix(perfix);
-		GameObject perfab = GetCurrentMapNode().GetPerfabByPerfix(perfix);
-		if (item == null || perfab == null) return null;
+	GameObject CreateLineItem (ChunkItem item, int slot, int count, float side, float trolance, PatchCurve patchCurve, Transform parent, float rotY) {
+		GameObject perfab = item != null ? item.GetRndPerfab() : null;
+		if (perfab == null) return null;
 		float t = GetTrolanceNum(patchCurve.GetLength() * (slot + 0.5f) / count, trolance);
 		Quaternion rot = Quaternion.LookRotation(patchCurve.TimeToDir(t), Vector3.up) * Quaternion.Euler(0, rotY, 0);
 		GameObject go = (GameObject)Instantiate(perfab, patchCurve.TimeToSidePos(t, side), rot);

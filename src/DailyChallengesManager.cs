@@ -106,6 +106,7 @@ public class DailyChallengesManager : MonoBehaviour
 		// after Save has written DailyChallenges_LastDay on a later day.
 		if(!CustomPlayerPrefs.HasKey("CurrentDayNum") || GetDayNum() != CustomPlayerPrefs.GetInt("CurrentDayNum", -1))
 		{
+			SetAsDailyChallenge();
 			currentChallengSet.challenge1.Reset();	
 			currentChallengSet.challenge2.Reset();	
 			currentChallengSet.challenge3.Reset();	

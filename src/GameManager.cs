@@ -254,8 +254,8 @@ public class GameManager : MonoBehaviour
 		isStartedGame = true;
 		CarCamera_Cntrl.P.hit = false;
 		CameraCollection.P.ShowParticle();
-		CarPlayer.P._Blinking_On();
 		CarPlayer.P.SaveMe();
+		CarPlayer.P._Blinking_On();
 		FXManager.P.Play("ReSpawn");
 	}
 

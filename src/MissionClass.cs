@@ -268,6 +268,10 @@ public class MissionClass  {
 	}
 	virtual public void Reset()
 	{
+		myValue = 0;
+		missionIsSuccess = false;
+		CustomPlayerPrefs.SetFloat((!isDailyChallenge?string.Empty:"D_")+"MYVAL_" +name,myValue );
+		CustomPlayerPrefs.SetInt((!isDailyChallenge?string.Empty:"D_")+"MISSION_IS_SUCCESS_" +name,0 );
 	}
 	void OnNegativeMission()
 	{

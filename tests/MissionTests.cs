@@ -74,6 +74,16 @@ public class MissionTests
 			Assert.Equal(3, PlayerPrefs.GetInt("CurrentDayNum"));
 			Assert.All(Daily(), m => Assert.True(m.missionIsSuccess && m.isDailyChallenge));
 			Assert.True(M("daily_1").missionIsSuccess);
+			// Day 6 picks the same set again: it starts over and can be won again.
+			s.R.Quit();
+			s.R.Pref("DailyChallenges_FirstDay", Day(-6.1));
+			s.R.Start("Game");
+			s.R.Run(0.1f);
+			Assert.Equal(6, PlayerPrefs.GetInt("CurrentDayNum"));
+			Assert.Equal(new[] { "d_coins_20", "d_powerup_1", "d_score_500" }, Daily().Select(m => m.name));
+			Assert.All(Daily(), m => Assert.False(m.missionIsSuccess));
+			s.Play(10);
+			Assert.True(M("d_score_500").missionIsSuccess);
 		}
 		using (var s = new Session(saved: new[] { ("CurrentDayNum", "0"), ("DailyChallenges_FirstDay", Day(-2)), ("DailyChallenges_LastDay", Day(-2)), ("MYVAL_coins_every_day", "50.5"), ("MYVAL_items_30", "10.5") }))
 		{

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -32,6 +33,10 @@ public class PickupTests
 			("oil", "Collect Oil", () => car.IsOill() && car.stunParticle.activeSelf),
 			("bad", "Collect BadLuck", () => car.IsbadLuck()),
 		};
+		// The road's chunk data places each of them on a road line, so play meets them.
+		string roadData = string.Concat(Chunk_Manager.P.GetCurrentMapNode().chunkDataRoad.SelectMany(d => d._data).Select(t => t.text));
+		foreach (var perfix in cases.Select(c => c.perfix).Append("dw").Append("db"))
+			Assert.Matches("line\\d![^!]*(?<=[!,])" + perfix + "(?=[,!])", roadData);
 		foreach (var (perfix, ui, effect) in cases)
 		{
 			car.ResetSetting();

@@ -78,7 +78,7 @@ public class RunTests
 		var far = Session.Spawn("cone", 150);
 		s.R.Send("GameManager", "OnSaveMe");
 		s.R.Run(0.1f);
-		Assert.True(near == null && far != null);
+		Assert.True(near == null && far != null && CarPlayer.P.IsBlinking());
 		Assert.Equal(3, CarPlayer.P.playerHealth.health);
 		float mileage = Chunk_Manager.P.GetMileage();
 		s.R.Run(2);

@@ -29,6 +29,9 @@ public class Runner
 		Host.OnLabel = s => { if (s != lastLabel) Emit("gui: " + (lastLabel = s).Trim()); };
 		Kit.UiHook = OnUi;
 		Host.OnSound = (source, clip) => { if (clip != null) sounds[source.gameObject.name == "VocalManager" ? "voice" : source.GetComponent<MusicItem>() != null ? "music" : "fx"] = clip.name; };
+		// The project's script execution order: an autoSet camera point takes the view before GameManager.Start
+		// hands a replayed run to the chase camera.
+		Host.ExecutionOrder[typeof(CameraPoint)] = -1;
 		Host.RegisterLevel("Game", GameScene.Build);
 		Host.RegisterLevel("Map", MapScene.Build);
 	}
@@ -154,6 +157,7 @@ public class Runner
 		if (t == typeof(int)) return int.Parse(v, CultureInfo.InvariantCulture);
 		if (t == typeof(float)) return float.Parse(v, CultureInfo.InvariantCulture);
 		if (t == typeof(bool)) return bool.Parse(v);
+		if (t == typeof(object) && int.TryParse(v, NumberStyles.Integer, CultureInfo.InvariantCulture, out int n)) return n;
 		return v;
 	}
 

@@ -20,6 +20,8 @@ namespace UnityEngine
 		public static string LoadedLevel = "";
 		public static string PrefsPath = "playerprefs.txt";
 		public static TouchScreenKeyboard Keyboard;
+		/// <summary>The project's Script Execution Order: scripts of a type with a lower number get their event functions first (others 0).</summary>
+		public static readonly Dictionary<Type, int> ExecutionOrder = new Dictionary<Type, int>();
 
 		/// <summary>A fresh start: time, input and random seed reset, then the level is loaded.</summary>
 		public static void Start(string level, int seed = 0)
@@ -112,11 +114,18 @@ namespace UnityEngine
 		static void AwakeComponent(Component c)
 		{
 			c.awoken = true;
-			if (c is MonoBehaviour m) behaviours.Add(m);
+			if (c is MonoBehaviour m)
+			{
+				int i = behaviours.Count;
+				while (i > 0 && Order(behaviours[i - 1]) > Order(m)) i--;
+				behaviours.Insert(i, m);
+			}
 			if (c is Collider col) Physics.colliders.Add(col);
 			Call(c, "Awake");
 			if (c is Behaviour b && b.enabled && !c.destroyed) { Call(c, "OnEnable"); if (c is Animator a) a.OnLive(); }
 		}
+
+		static int Order(MonoBehaviour m) { return ExecutionOrder.TryGetValue(m.GetType(), out int o) ? o : 0; }
 
 		internal static void ActiveChanged(GameObject go, bool was)
 		{

@@ -56,7 +56,12 @@ namespace UnityEngine
 		public Quaternion rotation
 		{
 			get { return parentT == null ? localRotation : parentT.rotation * localRotation; }
-			set { localRotation = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value; }
+			set
+			{
+				// As in Unity, a zero quaternion (new Quaternion()) is taken as no rotation.
+				if (Quaternion.Dot(value, value) == 0) value = Quaternion.identity;
+				localRotation = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value;
+			}
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }

@@ -135,6 +135,8 @@ public class MapTests
 		group.SetChildDataWithTag("Anim", "Show");
 		Assert.Equal("Tehran", GameObject.Find("Title").GetComponent<TextMesh>().text);
 		Assert.Equal("Icon1", GameObject.Find("Icon").renderer.material.mainTexture.name);
+		s.R.Send("Icon", "SetData", "0");
+		Assert.Equal("Icon0", GameObject.Find("Icon").renderer.material.mainTexture.name);
 		Assert.Equal("Show", GameObject.Find("Anim").animation.playing);
 		var list = Session.Find<List_SGUI>();
 		var added = list.AddItem(list.SelectItem(0));

@@ -39,9 +39,15 @@ public class RoadTests
 		Assert.All(Enumerable.Range(0, 2).Select(hidden.GetChild), f => Assert.True(f.gameObject.activeSelf));
 
 		var first = GameObject.Find("Chunk_First");
+		var way = node.chunkWayPerfabs[0];
+		way.perfabs = way.perfabs.Where(p => p.name == "Chunk_F_Curve").ToArray();
 		s.Play(12);
 		Assert.True(first == null);
-		Assert.True(Session.FindAll<Chunk_node>().Length >= 2);
+		var chunks = Session.FindAll<Chunk_node>();
+		Assert.True(chunks.Length >= 2);
+		// The chunk after a curve starts at the curve's end point, turned on by the curve's 20 degrees.
+		Assert.Contains(chunks, c => c.name == "Chunk_F_Curve(Clone)" && chunks.Any(n => Vector3.Distance(n.transform.position, c.GetEP().position) < 0.01f
+			&& Mathf.Abs(Quaternion.Angle(n.transform.rotation, c.transform.rotation) - 20) < 0.1f));
 	}
 
 	[Fact]

@@ -86,6 +86,7 @@ public class RunTests
 		s.R.Send("GameManager", "RePlayGame");
 		s.R.Run(3);
 		Assert.True(s.Saw("ui: OnReplayGame"));
+		Assert.Same(CarCamera_Cntrl.P.myCp, Kit.Get(CameraCollection.P, "currentCp"));
 		Assert.True(GameManager.P.isStartedGame && Chunk_Manager.P.GetMileage() > 3);
 		Assert.False(GameManager.P.mainModel.activeSelf);
 		Assert.False(PlayerPrefs.HasKey("ReplayGame"));

@@ -116,8 +116,8 @@ namespace UnityEngine
 			c.awoken = true;
 			if (c is MonoBehaviour m)
 			{
-				int i = behaviours.Count;
-				while (i > 0 && Order(behaviours[i - 1]) > Order(m)) i--;
+				int i = behaviours.Count, order = Order(m);
+				while (i > 0 && Order(behaviours[i - 1]) > order) i--;
 				behaviours.Insert(i, m);
 			}
 			if (c is Collider col) Physics.colliders.Add(col);

@@ -30,9 +30,9 @@ lodDis2D = -1;
 	public virtual void Update (){
 		Vector3 vector3 = transform.position;
 		Vector3 vector31 = (CameraCollection.P != null) ? CameraCollection.P.transform.position : Vector3.zero;
-		// With lodDis2D <= 0 the 3D distance check against lodDis is used. A negative lodDis or
-		// lodDis2D turns distance culling off for that check.
-		if (((!(lodDis2D > 0)) && ((((lodDis < 0)) || (((CameraCollection.P != null)) && ((Vector3.Distance(vector3, vector31) < lodDis)))))) || (((((lodDis2D < 0)) || (((CameraCollection.P != null)) && ((Vector3.Distance(new Vector3(vector3.x, 0, vector3.z), new Vector3(vector31.x, 0, vector31.z)) < lodDis2D))))))){
+		// With lodDis2D <= 0 the 3D distance check against lodDis is used, and a negative lodDis
+		// turns distance culling off; otherwise the flat distance is checked against lodDis2D.
+		if (((!(lodDis2D > 0)) && ((((lodDis < 0)) || (((CameraCollection.P != null)) && ((Vector3.Distance(vector3, vector31) < lodDis)))))) || (((((lodDis2D > 0)) && (((CameraCollection.P != null)) && ((Vector3.Distance(new Vector3(vector3.x, 0, vector3.z), new Vector3(vector31.x, 0, vector31.z)) < lodDis2D))))))){
 			// Fades the pulse in at about rate 2 per second after the object comes back into
 			// range.
 			startWeight = Mathf.Lerp(startWeight, 1f, (Time.deltaTime*2f));

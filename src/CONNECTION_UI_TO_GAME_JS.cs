@@ -189,9 +189,7 @@ public class CONNECTION_UI_TO_GAME_JS : MonoBehaviour
 		P.gameObject.SendMessage("Collect", str, SendMessageOptions.DontRequireReceiver);
 	}
 	public static void _Refresh_Stars (){
-		// The message name carries a trailing space, so a receiver's method name must match it
-		// exactly.
-		P.gameObject.SendMessage("Refresh_Stars ", SendMessageOptions.DontRequireReceiver);
+		P.gameObject.SendMessage("Refresh_Stars", SendMessageOptions.DontRequireReceiver);
 	}
 	public static void _Refresh_Shield (){
 		P.gameObject.SendMessage("Refresh_Shield", SendMessageOptions.DontRequireReceiver);

@@ -99,10 +99,10 @@ public class CameraCollection : MonoBehaviour
 		// of shake power.
 		shakePos.x =  Mathf.Sin(shake_seed_1)*shake_power * 0.02f;
 		shakePos.y =  Mathf.Sin(shake_seed_2)*shake_power * 0.02f;
-		shakePos.y =  Mathf.Sin(shake_seed_3)*shake_power * 0.02f;
+		shakePos.z =  Mathf.Sin(shake_seed_3)*shake_power * 0.02f;
 		shakeRot.x =  Mathf.Sin(shake_seed_1)*shake_power * 0.2f;
 		shakeRot.y =  Mathf.Sin(shake_seed_2)*shake_power * 0.2f;
-		shakeRot.y =  Mathf.Sin(shake_seed_3)*shake_power * 0.2f;
+		shakeRot.z =  Mathf.Sin(shake_seed_3)*shake_power * 0.2f;
 		// Lerping toward a slightly negative value and clamping at 0 lets the shake reach exactly
 		// zero.
 		shake_power = Mathf.Max(0, Mathf.Lerp(shake_power, -0.01f, (Time.deltaTime*4)));

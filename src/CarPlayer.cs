@@ -157,9 +157,7 @@ public class CarPlayer : MonoBehaviour
 		{
 			CONNECTION_UI_TO_GAME_JS._NitroProgress(nitroTanker / def_nitroTime);
 		}
-		// Shield bar divides by a fixed 10 while the shield lasts def_shield_time, so a fresh
-		// 8-second shield shows 0.8.
-		CONNECTION_UI_TO_GAME_JS._ShieldProgress(shield_timerR / 10f);
+		CONNECTION_UI_TO_GAME_JS._ShieldProgress(shield_timerR / def_shield_time);
 		// Tank refills at 0.3 per second, capped at the full nitro time; from empty, an 8-second
 		// tank reaches the half needed by NitroOn in about 13 seconds.
 		nitroTanker = Mathf.Min(def_nitroTime, nitroTanker + Time.deltaTime * 0.3f);

@@ -52,9 +52,8 @@ public class Car_AI : AI_Base
 		}
 		else
 		{
-			// Traffic starts in the lane nearest its spawn point, so it does not swerve on its
-			// first frame.
-			sidePosition = Chunk_Manager.P.GetSideOfsetPosition(transform.position, true) * 4;
+			// Traffic keeps the side offset it spawns at, so it does not swerve on its first frame.
+			sidePosition = Chunk_Manager.P.GetSideOfsetPosition(transform.position, true) / 4;
 			StartEngine();
 		}
 	}

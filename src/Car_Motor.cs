@@ -281,7 +281,7 @@ public class Car_Motor : MonoBehaviour
 
     public virtual float GetForwardShetab()
     {
-        return Vector3.Dot(shetab, transform.forward);
+        return Vector3.Dot(shetab, transform.forward) * optimizeWeight;
     }
 
     public virtual float GetRightShetab()

@@ -177,10 +177,10 @@ public partial class Chunk_Manager:MonoBehaviour {
 			// The stage must advance before CreateChunk so the new forward chunk is drawn from the
 			// next stage's map node.
 			map.GotoNextStage(isLeftWay);
-			CreateChunk("F");
-			// Stage mileage restarts from here. GetMapMileage and the fork check both measure from
-			// startMilage.
+			// Stage mileage restarts from here, before the new chunk's distance readout. GetMapMileage
+			// and the fork check both measure from startMilage.
 			startMilage = mileage;
+			CreateChunk("F");
 			flag_on_2wayChunk = false;
 			
 			

@@ -64,7 +64,7 @@ void Update () {
 	/// <summary>
 	/// Receivers that do not handle the message are ignored.
 	/// </summary>
-	virtual public void SetItemByTag (string str)
+	virtual public void SetItemByTag (object[] str)
 	{
 		BroadcastMessage("Set_Chunk_enviroment_ByTag",str,SendMessageOptions.DontRequireReceiver);
 	}

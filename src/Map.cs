@@ -30,9 +30,8 @@ public class Map : MonoBehaviour
         currentName = currentNode.name ;
         startNode   = currentName ;
         
-        // Tracks the city being left so OnEndCity can be given it later. It is null if the saved
-        // name matched no node.
-        endCityTmep = _node2 ;
+        // Tracks the city being left so OnEndCity can be given it later.
+        endCityTmep = currentNode ;
     }
     
     public virtual  void  Start (){

@@ -97,7 +97,7 @@ public class MapManager : MonoBehaviour
                         CustomPlayerPrefs.SetString("CurrentCity" , __ToPlace.cityName);
                         // Removes the entry together with its comma and makes it the current city
                         // before animating, so an interrupted run does not replay it.
-                        CustomPlayerPrefs.SetString("OpenCities" , openCities.Replace(_t[i]+"," , ""));
+                        CustomPlayerPrefs.SetString("OpenCities" , CustomPlayerPrefs.GetString("OpenCities" , "").Replace(_t[i]+"," , ""));
                         CustomPlayerPrefs.Save();
                         
                         yield return StartCoroutine(OpenCityProcess());
@@ -121,12 +121,13 @@ public class MapManager : MonoBehaviour
             CustomPlayerPrefs.DeleteKey("Map_GoToGame");
             CustomPlayerPrefs.Save();
             GoToGame();
+            yield break ;
         }
         
         
         
         
-        // Control comes back only when nothing more is queued. GoToGame clears it again.
+        // Control comes back only when the game is not started from here.
         canCntrl      = true ;
     }
     

@@ -214,9 +214,7 @@ public class Map_Node : MonoBehaviour
     }
     public virtual GameObject GetRndChunk2WayPerfab()
     {
-        // The range uses this node's array length, while the element comes from GetMapNode()'s
-        // array.
-        return GetMapNode().chunk2WayPerfabs[UnityEngine.Random.Range(0, chunk2WayPerfabs.Length)];
+        return GetMapNode().chunk2WayPerfabs[UnityEngine.Random.Range(0, GetMapNode().chunk2WayPerfabs.Length)];
     }
 
     /// <summary>

@@ -39,7 +39,7 @@ public partial class Menu_CharacterCustomaize : MonoBehaviour {
 		StartCoroutine_Auto(AnimUpdate());
 		
 		CONNECTION_UI_TO_GAME_JS._CameCharacter_id(c);
-		CONNECTION_UI_TO_GAME_JS._CameCharacter_Cloth_id(c);
+		CONNECTION_UI_TO_GAME_JS._CameCharacter_Cloth_id(currentCloth);
 	}
 
 	public virtual void Next () {

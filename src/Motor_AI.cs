@@ -49,7 +49,7 @@ public class Motor_AI : AI_Base
 		else
 		{ 
 			// Lane index from the spawn offset, as for cars.
-			sidePosition = Chunk_Manager.P.GetSideOfsetPosition(transform.position, true) * 4;
+			sidePosition = Chunk_Manager.P.GetSideOfsetPosition(transform.position, true) / 4;
 			StartEngine();
 		}
 	}

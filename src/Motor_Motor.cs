@@ -174,7 +174,7 @@ public class Motor_Motor : MonoBehaviour
 
 	public virtual float GetForwardShetab()
 	{
-		return Vector3.Dot(shetab, transform.forward);
+		return 0f - Vector3.Dot(shetab, transform.forward);
 	}
 
 	public virtual float GetForwardVelosity()

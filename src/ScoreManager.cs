@@ -198,8 +198,7 @@ public class ScoreManager :MonoBehaviour{
 		else
 			star=1;
 
-		// An equal star count also passes. addStart is then 0, yet HiScore is overwritten with
-		// this run's score.
+		// An equal star count also passes. addStart is then 0, and HiScore keeps the higher score.
 		if( CustomPlayerPrefs.GetInt("CityStar_"+city.name,0)<=star)
 		{
 			
@@ -209,7 +208,8 @@ public class ScoreManager :MonoBehaviour{
 					MissionManager.P.Collect(KeyWords.Star);
 			}
 
-			CustomPlayerPrefs.SetInt("HiScore_"+city.name,(int)fs);
+			if(fs>CustomPlayerPrefs.GetInt("HiScore_"+city.name,0))
+				CustomPlayerPrefs.SetInt("HiScore_"+city.name,(int)fs);
 
 
 			CustomPlayerPrefs.SetInt("Stars",CustomPlayerPrefs.GetInt("Stars",0)+addStart);

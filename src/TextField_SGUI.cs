@@ -56,11 +56,10 @@ public class TextField_SGUI : SGUIBase {
 		if(keyboard!=null)
 		{
 		
-			_textMesh.text=keyboard.text;
-			
-			
-			// Trimming comes after the copy, so the mesh can show overlong text for one frame.
 			if(keyboard.text.Length>length)keyboard.text=keyboard.text.Substring(0,length);
+			
+			
+			_textMesh.text=keyboard.text;
 
 			
 		
@@ -104,11 +103,10 @@ public class TextField_SGUI : SGUIBase {
 			isSelected=true;
 
 
-			OpenKeyboard();
-
-
-			// The keyboard was opened with the text as it stood before this clear.
 			if(_textMesh.text == defText)_textMesh.text=string.Empty;
+
+
+			OpenKeyboard();
 				
 			
 		}

@@ -299,13 +299,12 @@ public partial class TutorialManager : MonoBehaviour
 	
 	static public bool  CanNitro ()
 	{
-		// On the tutorialD branch this reads canMoveToRight, not a nitro flag.
-		return (( step != -1 )? P.tutorials[step].canNitro : P.tutorialD.canMoveToRight ) && eCntrl;
+		return (( step != -1 )? P.tutorials[step].canNitro : P.tutorialD.canNitro ) && eCntrl;
 	}
 
 	static public bool  CanShield ()
 	{
-		return (( step != -1 )? P.tutorials[step].canShield : P.tutorialD.canMoveToRight ) && eCntrl;
+		return (( step != -1 )? P.tutorials[step].canShield : P.tutorialD.canShield ) && eCntrl;
 	}
 
 

@@ -12,9 +12,9 @@ public class wheelParticle : MonoBehaviour
 
 	public virtual void Update()
 	{
-		// Faces back along the way it came, from the current position toward last frame's, easing
+		// Faces the direction of travel, from last frame's position toward the current one, easing
 		// at twice the frame time.
-		transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.LookRotation(lastPos - transform.position, Vector3.up), Time.deltaTime * 2f);
+		transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.LookRotation(transform.position - lastPos, Vector3.up), Time.deltaTime * 2f);
 		lastPos = transform.position;
 	}
 }

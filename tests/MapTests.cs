@@ -79,7 +79,7 @@ public class MapTests
 		Assert.Equal("Qom", PlayerPrefs.GetString("CurrentCity"));
 		Assert.Equal(0, Dots(tehran.lWay));
 		s.R.Run(4.5f);
-		Assert.Equal(3, s.Count("ui: Refresh_Stars"));
+		Assert.Equal(3, s.R.Output.Count(l => l == "ui: Refresh_Stars"));
 		Assert.Equal(5, Dots(tehran.lWay));
 		Assert.Equal(0, Dots(tehran.rWay));
 		Assert.True(qom.starInfo.particle.activeSelf);
@@ -168,6 +168,7 @@ public class MapTests
 		Assert.Equal(2, s.Count("ui: MSG Over"));
 		var field = Session.Find<TextField_SGUI>();
 		Tap(s, "Name");
+		Assert.Equal("", field.GetData());
 		s.R.Type("Ali Rezaei");
 		Assert.Equal("Ali Reza", field.GetData());
 		Tap(s, "Name");

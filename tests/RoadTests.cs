@@ -98,5 +98,12 @@ public class RoadTests
 			Assert.False(s.Saw("ui: OnEndCity"));
 			Assert.Equal("", PlayerPrefs.GetString("OpenCities", ""));
 		}
+		// A saved city that names no node starts at Tehran and still ends it; an equal star count keeps the higher score.
+		using (var s = new Session("Game", true, ("CurrentCity", "Shiraz"), ("CityStar_Tehran", "3"), ("HiScore_Tehran", "90000")).Play())
+		{
+			for (int i = 0; i < 60 && Chunk_Manager.P.map.currentName == "Tehran"; i++) s.R.Run(1);
+			Assert.True(s.Saw("ui: OnEndCity تهران,3"));
+			Assert.Equal(90000, PlayerPrefs.GetInt("HiScore_Tehran", 0));
+		}
 	}
 }

@@ -34,6 +34,9 @@ public class TrafficTests
 		Session.Spawn("jmp", 94, 0);
 		var bike = Session.Spawn("bike", 120, 0);
 		Session.Spawn("jmp", 123, 0);
+		// Between lanes, on the road lines at -2 and 2, traffic keeps its offset.
+		var halfCar = Session.Spawn("car", 40, -2);
+		var halfBike = Session.Spawn("bike", 30, 2);
 		s.R.Run(0.5f);
 		Assert.True(car.GetComponent<Car_AI>().animator.GetBool("jump"));
 		s.R.Run(0.5f);
@@ -41,6 +44,8 @@ public class TrafficTests
 		Assert.InRange(Side(car), 3.7f, 4.3f);
 		Assert.InRange(Mathf.Abs(Side(drifter)), 3.5f, 4.5f);
 		Assert.InRange(Mathf.Abs(Side(bike)), 3, 5);
+		Assert.InRange(Side(halfCar), -2.3f, -1.7f);
+		Assert.InRange(Side(halfBike), 1.5f, 2.5f);
 	}
 
 	[Fact]

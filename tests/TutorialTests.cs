@@ -64,5 +64,10 @@ public class TutorialTests
 		Assert.Equal(0, Time.timeScale);
 		Assert.False(PlayerPrefs.HasKey("IsEndedTutorial"));
 		Assert.Equal(0, Chunk_Manager.P.GetMileage());
+		// While the tutorial runs, a node's fork prefab comes from the tutorial node's own list.
+		var node = Chunk_Manager.P.map.currentNode;
+		var fork = TutorialManager.GetCurrentNode().chunk2WayPerfabs[0];
+		node.chunk2WayPerfabs = new[] { fork, fork, fork, fork };
+		for (int i = 0; i < 20; i++) Assert.Same(fork, node.GetRndChunk2WayPerfab());
 	}
 }
